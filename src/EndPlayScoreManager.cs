@@ -91,6 +91,7 @@ public class EndPlayScoreManager : MonoBehaviour
             floatingCoins.text = "+" + earnedCoins.ToString("F0");
             anim.SetTrigger("CoinMove");
             AddCoins();
+            StartCoroutine(RotateOdometr());
         }
     }
 

@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
-using Firebase.Database;
 using MySoomla.Store;
 using UnityEngine.Analytics;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Manage main menu events like start game, open/close menus, shop purchases see more

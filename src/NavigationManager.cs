@@ -4,6 +4,21 @@ using UnityEngine;
 using UnityEngine.Analytics;
 
 /// <summary>
+/// Main menus; the values index NavigationManager's menu array
+/// </summary>
+public enum Menu
+{
+    Main,
+    Lose,
+    Garage,
+    Coin,
+    Town,
+    Settings,
+    MoreGames,
+    LeagueList
+}
+
+/// <summary>
 /// Manage navigation between main menus
 /// </summary>
 public class NavigationManager : MonoBehaviour

@@ -1,0 +1,7 @@
+public enum AchvType
+{
+    GameCount,
+    Distance,
+    DistanceSumReward,
+    DistanceReward
+}
