@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -16,6 +17,8 @@ public static class Example
     /// Plain objects that the scene shows at the start; the other menus, pop-ups and HUD elements are off
     /// </summary>
     static readonly string[] shownAtStart = { "mainMenu", "getMoreCoinsButton", "coinsDisplay" };
+
+    static IEnumerable<Component> Components() => Host.objects.SelectMany(o => o.components);
 
     public static void Main()
     {
@@ -71,7 +74,7 @@ public static class Example
         fps.AddComponent<Text>();
         fps.AddComponent<DisplayFPS>();
 
-        foreach (var component in Host.objects.SelectMany(o => o.components).ToList())
+        foreach (var component in Components().ToList())
             Wire(component);
         Host.Wake();
         Host.Step(frameTime);
@@ -99,7 +102,7 @@ public static class Example
                 field.SetValue(component, found);
             }
             else if (field.FieldType.Assembly == typeof(MenuManager).Assembly)
-                field.SetValue(component, Host.objects.SelectMany(o => o.components).First(field.FieldType.IsInstanceOfType));
+                field.SetValue(component, Components().First(field.FieldType.IsInstanceOfType));
             else if (typeof(Component).IsAssignableFrom(field.FieldType))
                 field.SetValue(component, new GameObject(field.Name, component.gameObject).AddComponent(field.FieldType));
         }
@@ -154,7 +157,7 @@ public static class Example
     static void Call(string[] words)
     {
         string[] names = words[0].Split('.');
-        var component = Host.objects.SelectMany(o => o.components).FirstOrDefault(c => c.GetType().Name == names[0]);
+        var component = Components().FirstOrDefault(c => c.GetType().Name == names[0]);
         var method = names.Length == 2 ? component?.GetType().GetMethod(names[1], BindingFlags.Public | BindingFlags.Instance) : null;
         if (method == null)
         {
@@ -171,7 +174,7 @@ public static class Example
     static void Show()
     {
         Console.WriteLine("active: " + string.Join(", ", Host.objects.Where(o => o.activeInHierarchy).Select(o => o.name)));
-        foreach (var text in Host.objects.SelectMany(o => o.components).OfType<Text>())
+        foreach (var text in Components().OfType<Text>())
             Console.WriteLine("text " + text.gameObject.name + ": " + text.text);
         Console.WriteLine("coins: " + TrafficAssets.COIN_CURRENCY.GetBalance());
     }
