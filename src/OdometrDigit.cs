@@ -112,9 +112,9 @@ public class OdometrDigit : MonoBehaviour
         digitValue = newDigit;
         for (int i = 0; i < 2; i++)
         {
-            // Text 0 shows the next digit and text 1 the current one. Negative values give -1 in
-            // C#, which is shown as 9.
-            int curDigit = ((digitValue - i + 1) % 10);
+            // Text 0 shows the next digit and text 1 the current one. Negative values are wrapped
+            // into 0..9, so -1 is shown as 9.
+            int curDigit = ((digitValue - i + 1) % 10 + 10) % 10;
             digitTextArr[i].text = curDigit != -1 ? int2str[curDigit] : "9";
         }
     }

@@ -178,6 +178,8 @@ public class GameFlowTests
         Scene.Play("Odometr.SetEndValue 1234", "wait 2 30");
         Assert.Equal("1234", Odometer());
         Assert.Equal("30 FPS <size=24>[30 - 30]</size>", Scene.Text("fps"));
+        Scene.Play("Odometr.SetEndValue -15");
+        Assert.Equal("9985", Odometer());
     }
 
     [Fact]
