@@ -44,7 +44,7 @@ public class Odometr : MonoBehaviour
         for (int i = 1; i <= distanceLen; i++)
         {
             digitArr[distanceLen - i].SetEndValue(value);
-            value *= 10;
+            value = posX / Mathf.Pow(10, distanceLen - i - 1);
         }
     }
 }

@@ -180,6 +180,8 @@ public class GameFlowTests
         Assert.Equal("30 FPS <size=24>[30 - 30]</size>", Scene.Text("fps"));
         Scene.Play("Odometr.SetEndValue -15");
         Assert.Equal("9985", Odometer());
+        Scene.Play("Odometr.SetEndValue 98");
+        Assert.Equal("0098", Odometer());
     }
 
     [Fact]
