@@ -39,12 +39,10 @@ public class Odometr : MonoBehaviour
     public void SetEndValue(float posX)
     {
         int distanceLen = digitArr.Length;
-        float value = posX / Mathf.Pow(10, distanceLen - 1);
 
         for (int i = 1; i <= distanceLen; i++)
         {
-            digitArr[distanceLen - i].SetEndValue(value);
-            value = posX / Mathf.Pow(10, distanceLen - i - 1);
+            digitArr[distanceLen - i].SetEndValue(posX / Mathf.Pow(10, distanceLen - i));
         }
     }
 }

@@ -115,7 +115,7 @@ public class OdometrDigit : MonoBehaviour
             // Text 0 shows the next digit and text 1 the current one. Negative values are wrapped
             // into 0..9, so -1 is shown as 9.
             int curDigit = ((digitValue - i + 1) % 10 + 10) % 10;
-            digitTextArr[i].text = curDigit != -1 ? int2str[curDigit] : "9";
+            digitTextArr[i].text = int2str[curDigit];
         }
     }
 }
