@@ -18,7 +18,7 @@ public class CarAndAchivPersistAchv : AchvBase, ISaveAchvData
         Debug.Log("Unlocking Reward" + achvType + " " + curIndex + " / " + maxIndex);
         // The car and analytics event are recorded before base.UnlockAchv, while curIndex still
         // names the step just reached.
-        MySoomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].carId, 1);
+        Soomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].carId, 1);
 
         string eventName = "BuyCar";
 

@@ -16,7 +16,7 @@ public class CarOnePlayAchv : OnePlayAchv
     protected override void UnlockAchv()
     {
         Debug.Log("Unlocking Reward" + achvType + " " + curIndex + " / " + maxIndex);
-        MySoomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].id, 1);
+        Soomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].id, 1);
 
         string eventName = "BuyCar";
 

@@ -12,7 +12,7 @@ public class CarPersistReward : PersistAchv
     protected override void UnlockAchv()
     {
         Debug.Log("Unlocking Reward" + achvType + " " + curIndex + " / " + maxIndex);
-        MySoomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].id, 1);
+        Soomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].id, 1);
 
         string eventName = "BuyCar";
 

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using MySoomla.Store;
+using Soomla.Store;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
-using MySoomla.Store;
+using Soomla.Store;
 using UnityEngine.Analytics;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using MySoomla.Store;
+using Soomla.Store;
 
 /// <summary>
 /// The store's assets

@@ -1,8 +1,8 @@
-// Stand-in for the MySoomla in-app store's inventory: each item's balance is kept in PlayerPrefs
+// Stand-in for the Soomla in-app store's inventory: each item's balance is kept in PlayerPrefs
 // under the item's id. No purchasing.
 using UnityEngine;
 
-namespace MySoomla.Store
+namespace Soomla.Store
 {
     public class VirtualCurrency
     {
