@@ -7,9 +7,6 @@ using UnityEngine.Analytics;
 /// </summary>
 public enum MenuPopUp
 {
-    /// <summary>
-    /// The order must match the indices filled in menuArr in Awake.
-    /// </summary>
     LeagueNoEnter,
     LeagueEnterName,
     LeagueReward,
@@ -47,16 +44,16 @@ public class MenuPopUpManager : MonoBehaviour {
         // Indices mirror the MenuPopUp values; adding an enum value needs the array size and a
         // slot here.
         menuArr = new GameObject[10];
-        menuArr[0] = leagueNoEnter;
-        menuArr[1] = leagueEnterName;
-        menuArr[2] = leagueReward;
-        menuArr[3] = present;
-        menuArr[4] = howToPlay;
-        menuArr[5] = howToPlay2;
-        menuArr[6] = howToPlay3;
-        menuArr[7] = thankYou;
-        menuArr[8] = gdprPopUp;
-        menuArr[9] = rateUsPopUp;
+        menuArr[(int) MenuPopUp.LeagueNoEnter] = leagueNoEnter;
+        menuArr[(int) MenuPopUp.LeagueEnterName] = leagueEnterName;
+        menuArr[(int) MenuPopUp.LeagueReward] = leagueReward;
+        menuArr[(int) MenuPopUp.Present] = present;
+        menuArr[(int) MenuPopUp.HowToPlay] = howToPlay;
+        menuArr[(int) MenuPopUp.HowToPlay2] = howToPlay2;
+        menuArr[(int) MenuPopUp.HowToPlay3] = howToPlay3;
+        menuArr[(int) MenuPopUp.ThankYou] = thankYou;
+        menuArr[(int) MenuPopUp.GDPRMain] = gdprPopUp;
+        menuArr[(int) MenuPopUp.RateUs] = rateUsPopUp;
         isShowPopUp = false;
     }
 
