@@ -58,11 +58,9 @@ public class OdometrDigit : MonoBehaviour
         SetCurrentDigit(curDigit);
         for (int i = 0; i < 2; i++)
         {
-            Vector2 curPos = digitRectArr[i].anchoredPosition;
             // Places the two texts at rest: the current digit at 0 and the one above at
             // +digitSize.
-            curPos = new Vector2(0, digitSize - (i * digitSize));
-            digitRectArr[i].anchoredPosition = curPos;
+            digitRectArr[i].anchoredPosition = new Vector2(0, digitSize - (i * digitSize));
         }
     }
 
@@ -88,11 +86,9 @@ public class OdometrDigit : MonoBehaviour
         
         for (int i = 0; i < 2; i++)
         {
-            Vector2 curPos = digitRectArr[i].anchoredPosition;
             // Shifts both texts down by the fraction of one digit height, so the next digit rolls
             // in from above.
-            curPos = new Vector2(0, -(newDigitPos * digitSize + digitSize * (i - 1)));
-            digitRectArr[i].anchoredPosition = curPos;
+            digitRectArr[i].anchoredPosition = new Vector2(0, -(newDigitPos * digitSize + digitSize * (i - 1)));
         }
     }
 
@@ -101,9 +97,7 @@ public class OdometrDigit : MonoBehaviour
     {
         for (int i = 0; i < 2; i++)
         {
-            Vector2 curPos = digitRectArr[i].anchoredPosition;
-            curPos = new Vector2(0, -(newDigitPos * digitSize + digitSize * (i - 1)));
-            digitRectArr[i].anchoredPosition = curPos;
+            digitRectArr[i].anchoredPosition = new Vector2(0, -(newDigitPos * digitSize + digitSize * (i - 1)));
         }
     }
 
