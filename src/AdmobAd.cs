@@ -59,9 +59,7 @@ public class AdmobAd : MonoBehaviour , IInterstitialAd , IRewardedVideoAd
 
     private void InitMobileAds()
     {
-        string appId = appIdAndroid;
-
-        MobileAds.Initialize(appId);
+        MobileAds.Initialize(appIdAndroid);
     }
 
     private void InitRewardedAds()
@@ -86,9 +84,6 @@ public class AdmobAd : MonoBehaviour , IInterstitialAd , IRewardedVideoAd
     {
       Debug.Log("Interstitial - Requesting");
 
-        string adUnitId = interstitialAndroid;
-        
-        
         // Each load creates a new interstitial object, so the previous one is released first.
         if (interstitial != null)
         {
@@ -97,7 +92,7 @@ public class AdmobAd : MonoBehaviour , IInterstitialAd , IRewardedVideoAd
             interstitial.Destroy();
         }
         
-        this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial = new InterstitialAd(interstitialAndroid);
 
         // Called when an ad is shown.
         this.interstitial.OnAdOpening += this.HandleOnAdOpened;
@@ -109,12 +104,9 @@ public class AdmobAd : MonoBehaviour , IInterstitialAd , IRewardedVideoAd
 
     private void RequestRewardBasedVideo()
     {
-        string adUnitId = rewardedAndroid;
-
-
         Debug.Log("Rewarded - Requesting");
         
-        this.rewardBasedVideo.LoadAd(GetRequest(), adUnitId);
+        this.rewardBasedVideo.LoadAd(GetRequest(), rewardedAndroid);
     }
 
     private AdRequest GetRequest()

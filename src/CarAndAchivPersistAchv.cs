@@ -20,9 +20,7 @@ public class CarAndAchivPersistAchv : AchvBase, ISaveAchvData
         // names the step just reached.
         Soomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].carId, 1);
 
-        string eventName = "BuyCar";
-
-        Analytics.CustomEvent(eventName, new System.Collections.Generic.Dictionary<string, object>
+        Analytics.CustomEvent("BuyCar", new System.Collections.Generic.Dictionary<string, object>
         {
             { "CarName", achvDataArr[curIndex].carId },
             { "Currency", achvType.ToString() },

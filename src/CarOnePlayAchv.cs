@@ -18,9 +18,7 @@ public class CarOnePlayAchv : OnePlayAchv
         Debug.Log("Unlocking Reward" + achvType + " " + curIndex + " / " + maxIndex);
         Soomla.Store.StoreInventory.GiveItem(achvDataArr[curIndex].id, 1);
 
-        string eventName = "BuyCar";
-
-        Analytics.CustomEvent(eventName, new System.Collections.Generic.Dictionary<string, object>
+        Analytics.CustomEvent("BuyCar", new System.Collections.Generic.Dictionary<string, object>
         {
             { "CarName", achvDataArr[curIndex].id },
             { "Currency", achvType.ToString() },

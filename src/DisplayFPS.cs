@@ -44,8 +44,7 @@ public class DisplayFPS : MonoBehaviour
 
 			// display average fps without fractional digits, with min and max of the interval
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F0} FPS <size=24>[{1} - {2}]</size>",fps,min,max);
-			textDisplay.text= format;
+			textDisplay.text = System.String.Format("{0:F0} FPS <size=24>[{1} - {2}]</size>",fps,min,max);
 			// Resetting to the full interval drops any overshoot, so intervals drift slightly
 			// longer than updateInterval.
 			timeleft = updateInterval;

@@ -116,10 +116,8 @@ public class MenuManager : MonoBehaviourEvent
         int curScoreDelta = Storage.GetCurTownInd() == 3 ? 170 : minScoreForReborn;
 
         // A revive also needs either enough coins or a rewarded ad ready to show.
-        bool showContinue = ScoreManager.score - lastScore > curScoreDelta &&
-                            (TrafficAssets.COIN_CURRENCY.GetBalance() >= rebornPrice || AdProvider.Instance.CanShowRewardedAd());
-
-        return showContinue;
+        return ScoreManager.score - lastScore > curScoreDelta &&
+               (TrafficAssets.COIN_CURRENCY.GetBalance() >= rebornPrice || AdProvider.Instance.CanShowRewardedAd());
     }
 
     void ShowPopUp()
