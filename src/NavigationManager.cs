@@ -200,11 +200,11 @@ public class NavigationManager : MonoBehaviour
         for (int i = 0; i < menuArr.Length; i++)
         {
             // Exactly one menu is active; the others are turned off.
-            menuArr[i].SetActive(((int) menu == i) ? true : false);
+            menuArr[i].SetActive((int) menu == i);
         }
 
         Action curAction;
-        if (true == onMenuShow.TryGetValue(menu, out curAction))
+        if (onMenuShow.TryGetValue(menu, out curAction))
         {
             curAction();
         }
